@@ -52,6 +52,7 @@ public static class Scene
 		player.PlayerHp = 100;
 		player.range = 20;
 		player.speed = 20;
+		player.delayShoot = 0.8f;
 		player.BallForce = 60;
 		player.BulletPrefab = new[] { playerBullet };
 		player.shotFlash = true;

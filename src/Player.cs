@@ -122,7 +122,7 @@ public class Player : MonoBehaviour {
 			camfor = mymaincamera.transform.forward;
 
 			if (canfly == true && PlayerHp >0)
-				transform.Translate (Vector3.forward * speed * Time.deltaTime * stop);//преемещает самолет по оси Z, stop отрицательный
+				transform.Translate (Vector3.forward * speed * Time.deltaTime * stop, Space.World);//преемещает самолет по оси Z, stop отрицательный
 
 			// A shield bonus sets this to 30 seconds. At zero or below the shield stays off.
 			timesheld -= Time.deltaTime;

@@ -24,7 +24,7 @@ namespace UnityEngine
 		/// <summary>Drops the running scene, builds scene i, then wakes every object in it.</summary>
 		public static void Load(int i)
 		{
-			foreach (GameObject go in objects) Kill(go);
+			foreach (GameObject go in objects.ToArray()) Kill(go);
 			objects = new List<GameObject>();
 			doomed.Clear();
 			loading = true;

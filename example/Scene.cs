@@ -19,7 +19,9 @@ public static class Scene
 		GameObject hpBar = Prefab(new GameObject("HpBar"));
 		UIAnchor hpAnchor = hpBar.AddComponent<UIAnchor>();
 		Make("Slider", hpBar.transform).AddComponent<UISlider>().alpha = 0;
+		// The plane's bombs fall as they fly; the enemies' bullets fly straight.
 		GameObject playerBullet = Bullet("PlayerBullet", "playerbullet", 0.25f);
+		playerBullet.rigidbody.useGravity = true;
 		playerBullet.GetComponent<Bullet>().shotFlash = true;
 		playerBullet.GetComponent<Bullet>().flash = flash;
 		GameObject enemyBullet = Bullet("EnemyBullet", "bullet", 0.5f);
@@ -204,7 +206,7 @@ public static class Scene
 		List<Transform> navPoints = new List<Transform>();
 		for (int i = 0; drive && i < 4; i++) navPoints.Add(Make("NavPoint" + i, road.transform, route[i, 0], 1, route[i, 1]).transform);
 		loca.NavPoints = navPoints.ToArray();
-		if (drive) Collider(Make("Stop", road.transform, 10, 1, -100, "Stop"), 4, true);
+		if (drive) Collider(Make("Stop", road.transform, 10, 1, -100, "Stop"), 6, true);
 		return road;
 	}
 }

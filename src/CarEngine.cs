@@ -8,7 +8,7 @@ public class CarEngine : MonoBehaviour
 {
     public float enginePower = 20f;
     public float maxSpeed = 15f;
-    public float turnSpeed = 90f;
+    public float turnSpeed = 180f;
     public float steer;
     public float boost;
     public float currentEnginePower;

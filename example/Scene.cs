@@ -122,7 +122,8 @@ public static class Scene
 		}
 		GameObject heli = Prefab(new GameObject("Helicopter"));
 		FlyEmptyShoot fly = heli.AddComponent<FlyEmptyShoot>();
-		fly.mesh = Make("mesh", heli.transform);
+		// It flies at the plane's height, low enough for the plane's bombs to reach it.
+		fly.mesh = Make("mesh", heli.transform, 0, -3, 0);
 		Damage heliDamage = fly.mesh.AddComponent<Damage>();
 		heliDamage.IamEmpty = true;
 		heliDamage.flash = flash;

@@ -76,7 +76,7 @@ public class FlyEmptyShoot : MonoBehaviour
                 range = -range;
                 TargetPostion = new Vector3(StartPosition.x + range, transform.position.y, transform.position.z);
             }
-            transform.Translate(Vector3.back * speed2 * Time.deltaTime * stop);
+            transform.Translate(Vector3.back * speed2 * Time.deltaTime * stop, Space.World);
         }
 		if (fire){
 		

@@ -62,6 +62,7 @@ public class EnemyTests
 		int shots = AudioSource.played.Count(s => s == "dual_shot");
 		Game.Frames(60);
 		Assert.True(car.myForward.gameObject.activeSelf);
+		Assert.True(Vector3.Dot((car.target.position - car.myForward.position).normalized, car.myForward.forward) > 0.99f);
 		Assert.Equal(shots, AudioSource.played.Count(s => s == "dual_shot"));
 	}
 }

@@ -45,13 +45,16 @@ public class FlightTests
 
 		plane.BulletX3 = true;
 		int before = Object.FindObjectsOfType<Bullet>().Length;
-		Game.Frames(30);
+		Game.Frames(48);
 		Assert.Equal(before + 3, Object.FindObjectsOfType<Bullet>().Length);
+		plane.BulletX3 = false;
 
 		Assert.True(Game.Until(() => Game.Find<EnemyShoot>() != null));
 		EnemyShoot car = Game.Find<EnemyShoot>();
 		UISlider bar = car.hpBarAnchor.GetComponentInChildren<UISlider>();
 		Assert.True(Game.Until(() => bar.value < 1));
+		Assert.Equal(0.25f, bar.value, 3);
+		Game.Frames(3);
 		Assert.Equal(0.25f, bar.value, 3);
 	}
 }

@@ -66,10 +66,8 @@ public static class Program
 
 	public static string Status()
 	{
-		Player player = Object.FindObjectsOfType<Player>().FirstOrDefault();
-		NGameMenu menu = NGameMenu.Instance;
-		string state = menu.State == NGameMenu.NGameMenuState.Loss ? "lost" : player != null && player.LabelWin.activeSelf ? "won" : "playing";
-		if (player == null) return "level - " + state;
+		Player player = Object.FindObjectsOfType<Player>()[0];
+		string state = NGameMenu.Instance.State == NGameMenu.NGameMenuState.Loss ? "lost" : player.LabelWin.activeSelf ? "won" : "playing";
 		return string.Format("level {0} score {1} HP {2} x {3:F1} z {4:F1} segments {5} enemies {6} helicopter {7} {8}",
 			player.labellvl.text, player.labelscore.text, player.PlayerHp, player.transform.position.x, player.transform.position.z,
 			player.GetComponent<TerrGenerator>().CountCreate, Object.FindObjectsOfType<EnemyShoot>().Length,

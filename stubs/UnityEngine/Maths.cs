@@ -37,7 +37,6 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return (m <= maxDistanceDelta || m == 0) ? target : current + d / m * maxDistanceDelta;
 		}
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Quaternion

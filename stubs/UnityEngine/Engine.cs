@@ -50,24 +50,19 @@ namespace UnityEngine
 			Time.deltaTime = Time.step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.NextFrame();
-			List<Behaviour> all = Behaviours();
+			List<Behaviour> all = Active<Behaviour>();
 			foreach (Behaviour b in all) if (Live(b) && b.awoken && !b.started) { b.started = true; Send(b, "Start"); }
 			foreach (Behaviour b in all) if (Live(b) && b.started) Send(b, "Update");
-			foreach (MonoBehaviour b in Behaviours().OfType<MonoBehaviour>()) if (!b.destroyed && b.gameObject.activeInHierarchy) b.RunCoroutines();
+			foreach (MonoBehaviour b in Active<Behaviour>().OfType<MonoBehaviour>()) if (!b.destroyed && b.gameObject.activeInHierarchy) b.RunCoroutines();
 			if (Time.deltaTime > 0)
 			{
-				foreach (Behaviour b in Behaviours()) if (Live(b) && b.started) Send(b, "FixedUpdate");
+				foreach (Behaviour b in Active<Behaviour>()) if (Live(b) && b.started) Send(b, "FixedUpdate");
 				Physics.Simulate(Time.deltaTime);
 			}
-			foreach (Behaviour b in Behaviours()) if (Live(b) && b.started) Send(b, "OnGUI");
+			foreach (Behaviour b in Active<Behaviour>()) if (Live(b) && b.started) Send(b, "OnGUI");
 			foreach (KeyValuePair<Object, float> d in doomed.ToArray())
 				if (d.Value <= Time.time) { doomed.Remove(d); Kill(d.Key); }
 			if (levelToLoad >= 0) { int i = levelToLoad; levelToLoad = -1; Load(i); }
-		}
-
-		static List<Behaviour> Behaviours()
-		{
-			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Behaviour>()).ToList();
 		}
 
 		static bool Live(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
@@ -103,7 +98,7 @@ namespace UnityEngine
 			foreach (Behaviour b in go.components.OfType<Behaviour>().ToArray()) Send(b, message, argument);
 		}
 
-		internal static IEnumerable<T> Active<T>() where T : Component
+		internal static List<T> Active<T>() where T : Component
 		{
 			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToList();
 		}

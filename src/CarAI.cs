@@ -67,11 +67,15 @@ public class CarAI : CarEngine
     }
     private void CarIsStaying()
     {
-        // A squared speed under 2, about 1.41 units per second, counts as standing still; the
-        // timer is never reset by moving again.
+        // A squared speed under 2, about 1.41 units per second, counts as standing still; moving
+        // again resets the timer.
         if (rbody.velocity.sqrMagnitude < 2)
         {
             stayTimer += Time.deltaTime;
+        }
+        else
+        {
+            stayTimer = 0;
         }
         if (stayTimer > stayTime)
         {

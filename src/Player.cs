@@ -141,7 +141,7 @@ public class Player : MonoBehaviour {
 					BulletX3 = false;
 					damage = mesh.GetComponent<Damage> ().curdamage;
 					PlayerHp = PlayerHp - damage;
-					PlayerHpBar.value = (PlayerHpBar.value / MaxPlayerHp) + (PlayerHp / MaxPlayerHp);
+					PlayerHpBar.value = PlayerHp / MaxPlayerHp;
 				}
 				SoundPlayer.PlaySound("dual_shot");
 				mesh.GetComponent<Damage> ().damage = false;
@@ -155,19 +155,19 @@ public class Player : MonoBehaviour {
 			}
 				
 
-			// Runs every frame while health is at or below zero. The Rigidbody is added only once,
-			// and the loss is reported after timerdeath seconds.
+			// Runs every frame while health is at or below zero. The Rigidbody is added and the
+			// explosion sounds only once, and the loss is reported after timerdeath seconds.
 			if (PlayerHp <= 0) {
 				timerdeath -= Time.deltaTime;
 				badaboom.SetActive (true);
 				Camera.main.GetComponent<MySmoothFollow>().enabled = false;
 				if(addrigid == true ){
 					gameObject.AddComponent<Rigidbody>();
+					SoundPlayer.PlaySound("blast2");
 					addrigid = false;
 				}
 				transform.rigidbody.AddForce( -Vector3.forward * 10f);
 				
-				SoundPlayer.PlaySound("blast2");
 				if (timerdeath <= 0) {
 					SoundPlayer.PlaySound("lose");
 					NGameMenu.Instance.OnLost();
@@ -190,7 +190,7 @@ public class Player : MonoBehaviour {
 					PlayerHp = MaxPlayerHp;
 				}
 			
-				PlayerHpBar.value = PlayerHpBar.value / MaxPlayerHp + PlayerHp / MaxPlayerHp;
+				PlayerHpBar.value = PlayerHp / MaxPlayerHp;
 				mesh.GetComponent<Damage> ().heal = false;
 			}
 

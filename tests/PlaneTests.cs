@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +86,7 @@ public class PlaneTests
 
 		plane.PlayerHp = 2;
 		Object.Instantiate(plane.myScore, Vector3.zero, Quaternion.identity);
+		int blasts = AudioSource.played.Count(s => s == "blast2");
 		Hit(plane, "car");
 		Assert.True(plane.badaboom.activeSelf);
 		Assert.False(Camera.main.GetComponent<MySmoothFollow>().enabled);
@@ -94,6 +96,7 @@ public class PlaneTests
 		Assert.Equal(NGameMenu.NGameMenuState.Loading, NGameMenu.Instance.State);
 		Assert.True(Game.Until(() => NGameMenu.Instance.State == NGameMenu.NGameMenuState.Loss, 60));
 		Assert.Contains("lose", AudioSource.played);
+		Assert.Equal(blasts + 1, AudioSource.played.Count(s => s == "blast2"));
 		Game.Frames(1);
 		float timer = plane.timerdeath;
 		Game.Frames(10);

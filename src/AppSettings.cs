@@ -49,7 +49,7 @@ public class AppSettings
 		if (langString.Length > 0) langs.Add(langString);
 		
 		language = GetLanguage(langs);
-		screenWidth = UnityEngine.Screen.width;
+		screenWidth = Screen.width;
 		// The banner takes the bottom 16%, matching the 0.16 in BannerSetup.
 		screenHeight = banner ? Screen.height * 0.84f : Screen.height;
 		

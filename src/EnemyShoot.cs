@@ -93,14 +93,14 @@ public class EnemyShoot : MonoBehaviour
         if (hpBarAnchor.GetComponentInChildren<UISlider>().value <= 0 && !myPlayer.GetComponent<Player>().goFin)
         {
 
-            GameObject obj = Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(explosion, transform.position, Quaternion.identity) as GameObject;
             Destroy(obj, 4);
             Destroy(hpBarAnchor.gameObject);
             // Awards depend on type: tank 500, btr 200, car 100; the score is read from and
             // written back to the "nowscore" preference.
             if (tank)
             {
-                GameObject scorewin = (GameObject)Instantiate(myScore, new Vector3(hpBarAnchor.transform.position.x, hpBarAnchor.transform.position.y, hpBarAnchor.transform.position.z), Quaternion.identity);
+                GameObject scorewin = (GameObject)Instantiate(myScore, hpBarAnchor.transform.position, Quaternion.identity);
                 scorewin.GetComponent<ScoreFly>().Scores = 500;
                 scorewin.GetComponent<ScoreFly>().plus = true;
                                     SoundPlayer.PlaySound("blast2");
@@ -109,7 +109,7 @@ public class EnemyShoot : MonoBehaviour
             }
             if (btr)
             {
-                GameObject scorewin = (GameObject)Instantiate(myScore, new Vector3(hpBarAnchor.transform.position.x, hpBarAnchor.transform.position.y, hpBarAnchor.transform.position.z), Quaternion.identity);
+                GameObject scorewin = (GameObject)Instantiate(myScore, hpBarAnchor.transform.position, Quaternion.identity);
                 scorewin.GetComponent<ScoreFly>().Scores = 200;
                 scorewin.GetComponent<ScoreFly>().plus = true;
                                     SoundPlayer.PlaySound("blast2");
@@ -118,7 +118,7 @@ public class EnemyShoot : MonoBehaviour
             }
             if (car)
             {
-                GameObject scorewin = (GameObject)Instantiate(myScore, new Vector3(hpBarAnchor.transform.position.x, hpBarAnchor.transform.position.y, hpBarAnchor.transform.position.z), Quaternion.identity);
+                GameObject scorewin = (GameObject)Instantiate(myScore, hpBarAnchor.transform.position, Quaternion.identity);
                 scorewin.GetComponent<ScoreFly>().Scores = 100;
                 scorewin.GetComponent<ScoreFly>().plus = true;
                                     SoundPlayer.PlaySound("blast1");
@@ -129,8 +129,6 @@ public class EnemyShoot : MonoBehaviour
 
         }
         dist = Vector3.Distance(com.position, transform.position);
-        Camera camera = mainCamera;
-                Vector3 v3ObjectPos = camera.WorldToScreenPoint(transform.position);
 
         if (dist < range)
         {
@@ -150,7 +148,7 @@ public class EnemyShoot : MonoBehaviour
             fire = false;
         }
         if (tank){
-        Dulo.LookAt(new Vector3(com.position.x, com.position.y, com.position.z));
+        Dulo.LookAt(com.position);
         }
         cannon.LookAt(new Vector3(com.position.x, cannon.position.y, com.position.z));
         // Restores the saved x and z angles after LookAt so the turret turns only horizontally.

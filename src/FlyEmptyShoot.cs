@@ -103,7 +103,7 @@ public class FlyEmptyShoot : MonoBehaviour
             hpBarAnchor.GetComponentInChildren<UISlider>().value = (float)Hp / maxhp;
                  if (shotFlash)
                 {
-                    GameObject obj = Instantiate(flash, new Vector3(posFlash.position.x, posFlash.position.y, posFlash.position.z), Quaternion.identity) as GameObject;
+                    GameObject obj = Instantiate(flash, posFlash.position, Quaternion.identity) as GameObject;
                     Destroy(obj, 0.02f);
                 }
             mesh.GetComponent<Damage>().damage = false;
@@ -112,7 +112,7 @@ public class FlyEmptyShoot : MonoBehaviour
         // the score never goes below zero.
         if (mesh.GetComponent<Damage>().bulletX3 || mesh.GetComponent<Damage>().heal || mesh.GetComponent<Damage>().sheld || tap)
         {
-            GameObject scorewin = (GameObject)Instantiate(myScore, new Vector3(PlayerHpBar.transform.position.x, PlayerHpBar.transform.position.y, PlayerHpBar.transform.position.z), Quaternion.identity);
+            GameObject scorewin = (GameObject)Instantiate(myScore, PlayerHpBar.transform.position, Quaternion.identity);
             scorewin.GetComponent<UILabel>().color = new Color(1,0,0);
             scorewin.GetComponent<ScoreFly>().Scores = 50;
 			if(curScore - 50 >= 0){
@@ -133,14 +133,14 @@ public class FlyEmptyShoot : MonoBehaviour
         if(Hp == 0)
         {
             SoundPlayer.PlaySound("blast1");
-            GameObject scorewin = (GameObject)Instantiate(myScore, new Vector3(hpBarAnchor.transform.position.x, hpBarAnchor.transform.position.y, hpBarAnchor.transform.position.z), Quaternion.identity);
+            GameObject scorewin = (GameObject)Instantiate(myScore, hpBarAnchor.transform.position, Quaternion.identity);
             scorewin.GetComponent<ScoreFly>().Scores = 100;
             scorewin.GetComponent<ScoreFly>().plus = true;
             curScore = curScore + 100;
 			PlayerPrefs.SetInt("nowscore", curScore);
             // Clears the spawner flag so another helicopter can be created.
             Player.GetComponent<TerrGenerator>().CreateFlyEnemy = false;
-            GameObject bobj = Instantiate(badaboom, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
+            Instantiate(badaboom, transform.position, Quaternion.identity);
             Destroy(hpBarAnchor.gameObject);
             Destroy(gameObject);
         }

@@ -179,7 +179,7 @@ public class Player : MonoBehaviour {
 			// Each bonus gives 50 points. Healing is capped at max, e.g. max 100, health 95 and
 			// plushp 10 give 100.
 			if (mesh.GetComponent<Damage> ().heal == true && goFin == false) {
-				GameObject score = Instantiate (myScore, new Vector3 (PlayerHpBar.transform.position.x, PlayerHpBar.transform.position.y, PlayerHpBar.transform.position.z), Quaternion.identity) as GameObject;
+				GameObject score = Instantiate (myScore, PlayerHpBar.transform.position, Quaternion.identity) as GameObject;
 				score.GetComponent<ScoreFly>().Scores = 50;
 				curScore = curScore + 50;
 				score.GetComponent<ScoreFly>().plus = true;
@@ -195,7 +195,7 @@ public class Player : MonoBehaviour {
 			}
 
 			if (mesh.GetComponent<Damage> ().bulletX3 == true && goFin == false) {
-				GameObject score = Instantiate (myScore, new Vector3 (PlayerHpBar.transform.position.x, PlayerHpBar.transform.position.y, PlayerHpBar.transform.position.z), Quaternion.identity) as GameObject;
+				GameObject score = Instantiate (myScore, PlayerHpBar.transform.position, Quaternion.identity) as GameObject;
 				score.GetComponent<ScoreFly>().Scores = 50;
 				curScore = curScore + 50;
 				score.GetComponent<ScoreFly>().plus = true;
@@ -205,7 +205,7 @@ public class Player : MonoBehaviour {
 			}
 
 			if (mesh.GetComponent<Damage> ().sheld == true && goFin == false) {
-				GameObject score = Instantiate (myScore, new Vector3 (PlayerHpBar.transform.position.x, PlayerHpBar.transform.position.y, PlayerHpBar.transform.position.z), Quaternion.identity) as GameObject;
+				GameObject score = Instantiate (myScore, PlayerHpBar.transform.position, Quaternion.identity) as GameObject;
 				score.GetComponent<ScoreFly>().Scores = 50;
 				curScore = curScore + 50;
 				score.GetComponent<ScoreFly>().plus = true;

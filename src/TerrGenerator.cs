@@ -122,8 +122,8 @@ public class TerrGenerator : MonoBehaviour {
 			//определяем в каком месте создавать врага
 			Vector3 cubLocat = newLocation.GetComponent<InitLoca>().Resp.transform.position;
 			//создаем врага
-			GameObject newEnemy = (GameObject)Instantiate(EnemyPrefab[ls], new Vector3(cubLocat.x, cubLocat.y, cubLocat.z), Quaternion.identity);
-			UIAnchor EnemyHP = Instantiate (HpPrefab, new Vector3(cubLocat.x, cubLocat.y, cubLocat.z), Quaternion.identity) as UIAnchor;
+			GameObject newEnemy = (GameObject)Instantiate(EnemyPrefab[ls], cubLocat, Quaternion.identity);
+			UIAnchor EnemyHP = Instantiate (HpPrefab, cubLocat, Quaternion.identity) as UIAnchor;
 			newLocation.GetComponent<InitLoca>().NewEnemy = newEnemy;
 			//активируем становку врагов на локацию
 			newLocation.GetComponent<InitLoca>().addEnemy = true;

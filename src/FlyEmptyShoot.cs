@@ -113,7 +113,7 @@ public class FlyEmptyShoot : MonoBehaviour
         if (mesh.GetComponent<Damage>().bulletX3 || mesh.GetComponent<Damage>().heal || mesh.GetComponent<Damage>().sheld || tap)
         {
             GameObject scorewin = (GameObject)Instantiate(myScore, PlayerHpBar.transform.position, Quaternion.identity);
-            scorewin.GetComponent<UILabel>().color = new Color(1,0,0);
+            scorewin.GetComponent<UILabel>().color = Color.red;
             scorewin.GetComponent<ScoreFly>().Scores = 50;
 			if(curScore - 50 >= 0){
 				curScore = curScore - 50;

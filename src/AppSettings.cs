@@ -31,8 +31,8 @@ public class AppSettings
 		// result of a missing entry.
 		banner = bool.Parse(bannerString);
 
-		XMLNodeList boundleString = FindNode(builder, "BundleIdentifier");
-		boundle = GetValue(boundleString, "BundleIdentifier");
+		XMLNodeList boundleSection = FindNode(builder, "BundleIdentifier");
+		boundle = GetValue(boundleSection, "BundleIdentifier");
 		
 		XMLNodeList langSection = FindNode(builder, "Language");
 		string langString = GetValue(langSection, "Language");

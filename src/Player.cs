@@ -288,23 +288,23 @@ public class Player : MonoBehaviour {
 		SoundPlayer.PlaySound("torpedo_shot");
 		if (BulletX3) {
 			for (int i = 0; i<point.Length;i++){
-				GameObject Bullet = (GameObject)Instantiate (BulletPrefab [0], point[i].position,Quaternion.identity);
+				GameObject newBullet = (GameObject)Instantiate (BulletPrefab [0], point[i].position,Quaternion.identity);
 				bombs[i].GetComponent<MeshRenderer>().enabled = false;
-				Bullet.GetComponent<Bullet>().direction = direction;
-				Bullet.GetComponent<Bullet>().player = true;
-				Bullet.GetComponent<Bullet>().camfor = camfor;
-				Bullet.GetComponent<Bullet>().MyForwardTarget = MyForwardTarget;
-				Bullet.rigidbody.AddForce (direction * BallForce, ForceMode.Impulse);
+				newBullet.GetComponent<Bullet>().direction = direction;
+				newBullet.GetComponent<Bullet>().player = true;
+				newBullet.GetComponent<Bullet>().camfor = camfor;
+				newBullet.GetComponent<Bullet>().MyForwardTarget = MyForwardTarget;
+				newBullet.rigidbody.AddForce (direction * BallForce, ForceMode.Impulse);
 			}
 		} else {
 			for (int i = 0; i<point.Length-2;i++){
-				GameObject Bullet = (GameObject)Instantiate (BulletPrefab [0], point[i].position,Quaternion.identity);
+				GameObject newBullet = (GameObject)Instantiate (BulletPrefab [0], point[i].position,Quaternion.identity);
 				bombs[i].GetComponent<MeshRenderer>().enabled = false;
-				Bullet.GetComponent<Bullet>().direction = direction;
-				Bullet.GetComponent<Bullet>().player = true;
-				Bullet.GetComponent<Bullet>().camfor = camfor;
-				Bullet.GetComponent<Bullet>().MyForwardTarget = MyForwardTarget;
-				Bullet.rigidbody.AddForce (direction * BallForce, ForceMode.Impulse);
+				newBullet.GetComponent<Bullet>().direction = direction;
+				newBullet.GetComponent<Bullet>().player = true;
+				newBullet.GetComponent<Bullet>().camfor = camfor;
+				newBullet.GetComponent<Bullet>().MyForwardTarget = MyForwardTarget;
+				newBullet.rigidbody.AddForce (direction * BallForce, ForceMode.Impulse);
 			}
 		}
 

@@ -113,7 +113,7 @@ public class TerrGenerator : MonoBehaviour {
 				i = Random.Range(0, 3);
 			}
 		}
-		int ls = Random.Range(0, EnemyPrefab.Length);
+		int enemyIndex = Random.Range(0, EnemyPrefab.Length);
 		GameObject newLocation = (GameObject)Instantiate(TerrPrefab[i], new Vector3(0, 0, locat), TerrPrefab[i].transform.rotation);
 		CountCreate++;
 		newLocation.GetComponent<InitLoca>().myPlayer = this.transform;
@@ -122,7 +122,7 @@ public class TerrGenerator : MonoBehaviour {
 			//определяем в каком месте создавать врага
 			Vector3 cubLocat = newLocation.GetComponent<InitLoca>().Resp.transform.position;
 			//создаем врага
-			GameObject newEnemy = (GameObject)Instantiate(EnemyPrefab[ls], cubLocat, Quaternion.identity);
+			GameObject newEnemy = (GameObject)Instantiate(EnemyPrefab[enemyIndex], cubLocat, Quaternion.identity);
 			UIAnchor EnemyHP = Instantiate (HpPrefab, cubLocat, Quaternion.identity) as UIAnchor;
 			newLocation.GetComponent<InitLoca>().NewEnemy = newEnemy;
 			//активируем становку врагов на локацию
